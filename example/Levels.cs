@@ -82,7 +82,7 @@ public static class Levels
     {
         Manager();
         Fader fader = Part("Fader").AddComponent<Fader>();
-        fader.Screen = fader.gameObject.AddComponent<CanvasGroup>();
+        fader.Fade_Screen = fader.gameObject.AddComponent<CanvasGroup>();
 
         TruckControls truck = Part("Truck").AddComponent<TruckControls>();
         truck.transform.position = new Vector3(0, 1, 0);

@@ -10,7 +10,7 @@ public class Fader : MonoBehaviour
     public static Fader Instance;
 
     [Header("UI Elements")]
-    public CanvasGroup Screen;
+    public CanvasGroup Fade_Screen;
 
     readonly Queue<(float alpha, float time)> fades = new Queue<(float alpha, float time)>();
 
@@ -26,8 +26,8 @@ public class Fader : MonoBehaviour
             return;
         }
         var fade = fades.Peek();
-        Screen.alpha = Mathf.MoveTowards(Screen.alpha, fade.alpha, Time.deltaTime / fade.time);
-        if(Screen.alpha == fade.alpha)
+        Fade_Screen.alpha = Mathf.MoveTowards(Fade_Screen.alpha, fade.alpha, Time.deltaTime / fade.time);
+        if(Fade_Screen.alpha == fade.alpha)
         {
             fades.Dequeue();
         }

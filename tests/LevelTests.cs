@@ -84,11 +84,11 @@ public class LevelTests
         Assert.True(truck.Destination);
         Assert.Null(finishPoint.GetComponent<BoxCollider>());
         Levels.Frames(1, 0.1f);
-        Assert.Equal(1, Fader.Instance.Screen.alpha);
+        Assert.Equal(1, Fader.Instance.Fade_Screen.alpha);
         Levels.Frames(3);
-        Assert.True(Fader.Instance.Screen.alpha > 0);
+        Assert.True(Fader.Instance.Fade_Screen.alpha > 0);
         Levels.Frames(1);
-        Assert.Equal(0, Fader.Instance.Screen.alpha);
+        Assert.Equal(0, Fader.Instance.Fade_Screen.alpha);
 
         truck.Trailer_Slider.value = 0;
         Levels.Frames(16);
